@@ -123,6 +123,33 @@ public class FXManager : MonoBehaviour {
 
 	public void stop( FXManager.ParticleType type ){
 
+		ParticleSystem particle = null;
+		switch (type) {
+
+		case ParticleType.Explode:
+			particle = particleExplode;
+			break;
+		case ParticleType.Smoke:
+			particle = particleSmoke;
+			break;
+		case ParticleType.Cloud:
+			particle = particleCloud;
+			break;
+		case ParticleType.BattleSmokeWhenFighting:
+			particle = particleBattleSmokeWhenFighting;
+			break;
+		case ParticleType.ExplodeOnRocket:
+			particle = particleExplodeOnRocket;
+			break;
+		case ParticleType.WaterSpray:
+			particle = particleWater;
+			break;
+		}
+		// A slot left unassigned in the inspector is skipped, as in play.
+		if( particle != null )
+		{
+			particle.Stop();
+		}
 	}
 
 	public void stopAll( ){
