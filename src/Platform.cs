@@ -120,8 +120,7 @@ public class Platform : MonoBehaviour {
 			}
 
 
-			bool flag = currentActivity.Call<bool>("internalIsFulScreenShwoing"); 
-			return flag;
+			return currentActivity.Call<bool>("internalIsFulScreenShwoing");
 		}
 		return false;
 	}
@@ -328,8 +327,7 @@ public class Platform : MonoBehaviour {
 
 	public static bool isCanShowBonus(){
 		if (currentActivity != null) {
-			 bool flag = currentActivity.Call<bool>("internalCanShowBonus");
-			return flag;
+			return currentActivity.Call<bool>("internalCanShowBonus");
 		}
 		return false;
 	}
@@ -339,8 +337,7 @@ public class Platform : MonoBehaviour {
 	/// </summary>
 	public static int getDailyBounsDay(){
 		if(currentActivity != null){
-		     int nday = currentActivity.Call<int>("internalGetDailyBonusDay");
-			return nday;
+			return currentActivity.Call<int>("internalGetDailyBonusDay");
 		}
 		return 0;
 	}

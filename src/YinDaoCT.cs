@@ -23,7 +23,7 @@ public class YinDaoCT : MonoBehaviour {
 		&&PlayData.GuanQiaNumber==7
 		&&(!Once))
 		{
-					GameObject aa=(GameObject)Instantiate(UIshowCT.instance.TCUI);
+					Instantiate(UIshowCT.instance.TCUI);
 					Once=true;
 					}	
 			}	
