@@ -528,8 +528,7 @@ public class PlayData : MonoBehaviour {
 			// Each car needs a text asset at Resources/CarData/<realname>update; a missing file
 			// leaves t null and throws on the next line.
 			TextAsset t = Resources.Load("CarData/" + CarRealName[i] + "update") as TextAsset;
-			string txt = t.text;
-			string[] allString = txt.Split(GlobalDefine.Data_Middle_Symbol);
+			string[] allString = t.text.Split(GlobalDefine.Data_Middle_Symbol);
             // Only the first record is used; fields 1 to 4 are money type, two prices and max
             // level, and field 0 is skipped.
             string[] data = allString[0].Split(GlobalDefine.Data_Little_Symbol);
