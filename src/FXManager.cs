@@ -64,12 +64,6 @@ public class FXManager : MonoBehaviour {
 	
 	}
 
-	private Vector3			pos;
-	private float			temp;
-	private int				index;
-	private float			posy;
-	private float			wantedAngle;
-	private Quaternion		wantedRotation;
 	/// <summary>
 	/// WaterSpray has no case, so requesting it does nothing.
 	/// </summary>

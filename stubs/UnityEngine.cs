@@ -111,9 +111,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public struct Quaternion {
-	}
-
 	public class ParticleSystem : Component {
 		public bool isPlaying;
 
