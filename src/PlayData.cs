@@ -219,8 +219,8 @@ public class PlayData : MonoBehaviour {
 			if(GlobalDefine.PhoneLevel < 0)
 				SettingMusic = 0;
 			else
-				SettingMusic = 10;
-			SettingSound = 10;
+				SettingMusic = MaxSound;
+			SettingSound = MaxSound;
 			PlayerPrefs.SetFloat(SettingMusicKey, SettingMusic);
 			PlayerPrefs.SetFloat(SettingSoundKey, SettingSound);
 			// Only the first desert stage starts open; the other three themes stay locked at 0.
